@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZalroLor.Core.Tests
+{
+    /// <summary>
+    /// The site as the start script serves it, over a temporary copy of src/ on free loopback ports.
+    /// </summary>
+    public class Site : IDisposable
+    {
+        public static readonly string Repo = FindRepo(AppDomain.CurrentDomain.BaseDirectory);
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "zalrolor-" + Guid.NewGuid().ToString("N"));
+        public readonly CookieContainer Cookies = new CookieContainer();
+        public string Url;
+        private readonly HttpClient client;
+        private Process process;
+
+        public Site()
+        {
+            Copy(Path.Combine(Repo, "src"), Root);
+            client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = Cookies });
+            Start();
+        }
+
+        public string DataFile
+        {
+            get { return Path.Combine(Root, "App_Data/BlogData/BlogData.xml"); }
+        }
+
+        public void Start()
+        {
+            int port = FreePort(), fcgiPort = FreePort();
+            Url = "http://127.0.0.1:" + port;
+            process = Process.Start(new ProcessStartInfo("bash", string.Format("\"{0}/start\" {1} {2} \"{3}\"", Repo, port, fcgiPort, Root)) { UseShellExecute = false });
+            // nginx answers 502 until fastcgi-mono-server4 listens.
+            for (int i = 0; i < 120; i++)
+            {
+                try
+                {
+                    if (client.GetAsync(Url + "/Web.config").Result.StatusCode != HttpStatusCode.BadGateway)
+                        return;
+                }
+                catch (AggregateException) { }
+                Thread.Sleep(500);
+            }
+            throw new TimeoutException("The site did not start");
+        }
+
+        public void Stop()
+        {
+            Process.Start("kill", process.Id.ToString()).WaitForExit();
+            process.WaitForExit();
+        }
+
+        /// <summary>
+        /// ASP.NET ends the application when Web.config changes and starts it on the next request.
+        /// </summary>
+        public void Restart()
+        {
+            File.SetLastWriteTime(Path.Combine(Root, "Web.config"), DateTime.Now);
+            Thread.Sleep(3000);
+        }
+
+        public HttpResponseMessage Get(string path)
+        {
+            return client.GetAsync(Url + path).Result;
+        }
+
+        public string Text(string path)
+        {
+            return Get(path).Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>
+        /// Posts the page's form back with its hidden fields; each name given sets, or with null drops, the fields that end with it.
+        /// </summary>
+        public HttpResponseMessage Submit(string path, params string[] fields)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(Text(path), "<input[^>]*>"))
+            {
+                string name = Attribute(input.Value, "name");
+                if (Attribute(input.Value, "type") == "hidden")
+                    form[name] = WebUtility.HtmlDecode(Attribute(input.Value, "value"));
+                for (int i = 0; i < fields.Length; i += 2)
+                {
+                    if (!name.EndsWith(fields[i]))
+                        continue;
+                    if (fields[i + 1] == null)
+                        form.Remove(name);
+                    else
+                        form[name] = fields[i + 1];
+                }
+            }
+            return client.PostAsync(Url + path, new FormUrlEncodedContent(form)).Result;
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            client.Dispose();
+            Directory.Delete(Root, true);
+        }
+
+        private static string Attribute(string tag, string name)
+        {
+            return Regex.Match(tag, name + "=\"([^\"]*)\"").Groups[1].Value;
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from))
+                if (Path.GetFileName(dir) != "obj")
+                    Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        private static string FindRepo(string dir)
+        {
+            return File.Exists(Path.Combine(dir, "start")) ? dir : FindRepo(Path.GetDirectoryName(dir.TrimEnd('/')));
+        }
+    }
+}
