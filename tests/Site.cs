@@ -7,7 +7,9 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Dalberio.Core.Helpers;
 using Xunit;
+using ZalroLor.Core.BussinessLogic.Blog;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -63,12 +65,41 @@ namespace ZalroLor.Core.Tests
         }
 
         /// <summary>
-        /// ASP.NET ends the application when Web.config changes and starts it on the next request.
+        /// ASP.NET ends the application when Web.config changes (Application_End saves, keeping the backup) and starts it on the next request.
         /// </summary>
         public void Restart()
         {
+            string backup = Path.Combine(Root, "App_Data/BlogData/BlogData_backup.xml");
+            File.Delete(backup);
             File.SetLastWriteTime(Path.Combine(Root, "Web.config"), DateTime.Now);
-            Thread.Sleep(3000);
+            for (int i = 0; i < 60 && !File.Exists(backup); i++)
+                Thread.Sleep(500);
+            Thread.Sleep(500);
+        }
+
+        public BlogData Data()
+        {
+            return SerializationHelper.XmlDeSerialize<BlogData>(FileHelper.GetText(DataFile));
+        }
+
+        /// <summary>
+        /// Writes the data file as DalberioApp.Save does; while the site is stopped, as Application_End writes over it.
+        /// </summary>
+        public void Save(BlogData data)
+        {
+            FileHelper.SetText(DataFile, SerializationHelper.XmlSerialize(data));
+        }
+
+        public void SetSetting(string name, string value)
+        {
+            BlogData data = Data();
+            data.Settings.Find(item => item.Name == name).Value = value;
+            Save(data);
+        }
+
+        public HttpResponseMessage Install(string userName, string password)
+        {
+            return Submit("/Install/Default.aspx", "UserName", userName, "Password", password, "Install", "Install");
         }
 
         public HttpResponseMessage Get(string path)
@@ -78,7 +109,12 @@ namespace ZalroLor.Core.Tests
 
         public string Text(string path)
         {
-            return Get(path).Content.ReadAsStringAsync().Result;
+            return Text(Get(path));
+        }
+
+        public static string Text(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStringAsync().Result;
         }
 
         /// <summary>
