@@ -102,6 +102,16 @@ namespace ZalroLor.Core.Tests
             return Submit("/Install/Default.aspx", "UserName", userName, "Password", password, "Install", "Install");
         }
 
+        public HttpResponseMessage Login(string path, string userName, string password)
+        {
+            return Submit(path, "UserName", userName, "Password", password, "Login", "Login");
+        }
+
+        public bool HasAuthCookie
+        {
+            get { return Cookies.GetCookies(new Uri(Url))[".MONOAUTH"] != null; }
+        }
+
         public HttpResponseMessage Get(string path)
         {
             return client.GetAsync(Url + path).Result;
@@ -120,10 +130,10 @@ namespace ZalroLor.Core.Tests
         /// <summary>
         /// Posts the page's form back with its hidden fields; each name given sets, or with null drops, the fields that end with it.
         /// </summary>
-        public HttpResponseMessage Submit(string path, params string[] fields)
+        public HttpResponseMessage PostBack(string path, string page, params string[] fields)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(Text(path), "<input[^>]*>"))
+            foreach (Match input in Regex.Matches(page, "<input[^>]*>"))
             {
                 string name = Attribute(input.Value, "name");
                 if (Attribute(input.Value, "type") == "hidden")
@@ -139,6 +149,11 @@ namespace ZalroLor.Core.Tests
                 }
             }
             return client.PostAsync(Url + path, new FormUrlEncodedContent(form)).Result;
+        }
+
+        public HttpResponseMessage Submit(string path, params string[] fields)
+        {
+            return PostBack(path, Text(path), fields);
         }
 
         public void Dispose()

@@ -79,6 +79,10 @@ namespace ZalroLor.Core.Web.Controls
                     viewStateValue = this.Request.Form[ViewStateKey];
                 }
 
+                // Boş ViewState (Mono'da hiç durumu olmayan sayfa) durum yok olarak yükleniyor.
+                if (viewStateValue.Length == 0)
+                    return null;
+
                 // İstek içerisindeki ViewState verisi String'den Byte'a çevrilip daha sonra
                 // ViewState verisi çözülüyor. Bu işlem ViewState'i sıkıştırırken yaşanıyor.
                 byte[] viewStateData = CompressHelper.Decompress(Convert.FromBase64String(viewStateValue));
