@@ -30,6 +30,7 @@ namespace ZalroLor.Core.Tests
         public Site()
         {
             Copy(Path.Combine(Repo, "src"), Root);
+            File.Copy(Path.Combine(Repo, "tests/Call.aspx"), Path.Combine(Root, "Call.aspx"));
             client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = Cookies });
             Start();
         }
@@ -120,6 +121,14 @@ namespace ZalroLor.Core.Tests
         public string Text(string path)
         {
             return Text(Get(path));
+        }
+
+        /// <summary>
+        /// Runs a call of ZalroLor.Core inside the host through the test page Call.aspx.
+        /// </summary>
+        public string Call(string query)
+        {
+            return Text("/Call.aspx?call=" + query).Trim();
         }
 
         public static string Text(HttpResponseMessage response)

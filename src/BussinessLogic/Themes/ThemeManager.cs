@@ -55,14 +55,14 @@ namespace ZalroLor.Core.BussinessLogic.Themes
                 for (int i = 0; i < themeDirs.Length; i++)
                 {
                     theme = themeDirs[i];
-                    string themeInfoPath = Path.Combine(theme.FullName, "Info.xml");
-                    // Folders without Info.xml are skipped silently.
+                    string themeInfoPath = Path.Combine(theme.FullName, "info.xml");
+                    // Folders without info.xml are skipped silently.
                     if (!File.Exists(themeInfoPath))
                         continue;
 
                     DataSet ds = new DataSet();
 
-                    // One malformed Info.xml aborts the whole listing through the catch below; no
+                    // One malformed info.xml aborts the whole listing through the catch below; no
                     // partial list is returned.
                     ds.ReadXml(themeInfoPath);
 
