@@ -1,8 +1,11 @@
 <%@ Page Language="C#" %>
 <%@ Import Namespace="System.Collections.Specialized" %>
 <%@ Import Namespace="System.Net.Mail" %>
+<%@ Import Namespace="System.Text" %>
 <%@ Import Namespace="ZalroLor.Core.BussinessLogic.Email" %>
+<%@ Import Namespace="ZalroLor.Core.BussinessLogic.Settings" %>
 <%@ Import Namespace="ZalroLor.Core.BussinessLogic.Themes" %>
+<%@ Import Namespace="ZalroLor.Core.Helpers" %>
 <%@ Import Namespace="ZalroLor.Core.Tools.MediaConverters" %>
 <script runat="server">
     // Test page, copied into the served root by the tests: runs the call that the query names inside
@@ -39,6 +42,30 @@
             case "TakeScreenShoot":
                 MediaConverter.TakeScreenShoot(query["video"], query["target"], query["duration"]);
                 return "taken";
+            case "CacheAdd":
+                CacheHelper.Add(query["value"], query["key"], 1);
+                return "added";
+            case "CacheExists":
+                return CacheHelper.Exists(query["key"]);
+            case "CacheGet":
+                string text;
+                return CacheHelper.Get(query["key"], out text) + " " + text;
+            case "CacheGetStringBuilder":
+                StringBuilder builder;
+                return CacheHelper.Get(query["key"], out builder) + " " + (builder == null);
+            case "CacheClear":
+                CacheHelper.Clear(query["key"]);
+                return "cleared";
+            case "RequestGet":
+                return RequestHelper.Get<int>("number", -1);
+            case "GetStringValue":
+                return SettingManager.GetStringValue(query["name"]);
+            case "GetIntegerValue":
+                return SettingManager.GetIntegerValue(query["name"]);
+            case "GetBooleanValue":
+                return SettingManager.GetBooleanValue(query["name"]);
+            case "GetDecimalValue":
+                return SettingManager.GetDecimalValue(query["name"]);
         }
         return "unknown call";
     }

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Mail;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -33,7 +32,7 @@ namespace ZalroLor.Core.Tests
         [Fact]
         public void SendDeliversThroughTheConfiguredServer()
         {
-            int port = FreePort();
+            int port = Site.FreePort();
             StringBuilder received = new StringBuilder();
             Process smtp = new Process();
             smtp.StartInfo = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true };
@@ -102,15 +101,6 @@ namespace ZalroLor.Core.Tests
 
                 Assert.Equal("False", site.Call("Convert&raw=" + raw + "&target=" + target + ".missing.flv"));
             }
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

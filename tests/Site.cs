@@ -10,6 +10,7 @@ using System.Threading;
 using Dalberio.Core.Helpers;
 using Xunit;
 using ZalroLor.Core.BussinessLogic.Blog;
+using ZalroLor.Core.BussinessLogic.Blog.Entities;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -94,7 +95,10 @@ namespace ZalroLor.Core.Tests
         public void SetSetting(string name, string value)
         {
             BlogData data = Data();
-            data.Settings.Find(item => item.Name == name).Value = value;
+            Setting setting = data.Settings.Find(item => item.Name == name);
+            if (setting == null)
+                data.Settings.Add(setting = new Setting() { Name = name });
+            setting.Value = value;
             Save(data);
         }
 
@@ -157,6 +161,11 @@ namespace ZalroLor.Core.Tests
                         form[name] = fields[i + 1];
                 }
             }
+            return Post(path, form);
+        }
+
+        public HttpResponseMessage Post(string path, Dictionary<string, string> form)
+        {
             return client.PostAsync(Url + path, new FormUrlEncodedContent(form)).Result;
         }
 
@@ -177,7 +186,7 @@ namespace ZalroLor.Core.Tests
             return Regex.Match(tag, name + "=\"([^\"]*)\"").Groups[1].Value;
         }
 
-        private static int FreePort()
+        public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
