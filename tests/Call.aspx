@@ -3,6 +3,7 @@
 <%@ Import Namespace="System.Net.Mail" %>
 <%@ Import Namespace="System.Text" %>
 <%@ Import Namespace="ZalroLor.Core.BussinessLogic.Email" %>
+<%@ Import Namespace="ZalroLor.Core.BussinessLogic.Languages" %>
 <%@ Import Namespace="ZalroLor.Core.BussinessLogic.Settings" %>
 <%@ Import Namespace="ZalroLor.Core.BussinessLogic.Themes" %>
 <%@ Import Namespace="ZalroLor.Core.Helpers" %>
@@ -66,6 +67,10 @@
                 return SettingManager.GetBooleanValue(query["name"]);
             case "GetDecimalValue":
                 return SettingManager.GetDecimalValue(query["name"]);
+            case "Get":
+                return LanguageManager.Get(query["key"]);
+            case "Admin":
+                return LanguageManager.Admin(query["key"]);
         }
         return "unknown call";
     }

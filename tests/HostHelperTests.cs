@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 namespace ZalroLor.Core.Tests
@@ -54,6 +55,21 @@ namespace ZalroLor.Core.Tests
                 Assert.Equal("1.5", site.Call("GetDecimalValue&name=Test.Decimal"));
                 Assert.Equal("", site.Call("GetStringValue&name=Missing"));
                 Assert.StartsWith("System.FormatException: ", site.Call("GetIntegerValue&name=Missing"));
+            }
+        }
+
+        [Fact]
+        public void LanguageManagerReadsTheLanguagesThatTheSettingsName()
+        {
+            using (Site site = new Site())
+            {
+                site.Install("admin", "secret");
+                site.Stop();
+                File.WriteAllText(Path.Combine(site.Root, "App_Data/Language/tr.xml"), "<language><word><key>LoginFailed</key><value>Hatalı giriş.</value></word></language>");
+                site.SetSetting("Language.Admin", "tr");
+                site.Start();
+                Assert.Equal("The user name or the password is wrong.", site.Call("Get&key=LoginFailed"));
+                Assert.Equal("Hatalı giriş.", site.Call("Admin&key=LoginFailed"));
             }
         }
     }
