@@ -44,10 +44,7 @@ namespace ZalroLor.Core.Tests
                 using (Site site = new Site())
                 {
                     site.Install("admin", "secret");
-                    site.Stop();
-                    site.SetSetting("EmailConfiguration.Server", "127.0.0.1");
-                    site.SetSetting("EmailConfiguration.Port", port.ToString());
-                    site.Start();
+                    site.SetSettings("EmailConfiguration.Server", "127.0.0.1", "EmailConfiguration.Port", port.ToString());
 
                     Assert.Equal("sent", site.Call("Send&from=blog@example.com&to=a@example.com,b@example.com&subject=Hello&body=A%20body"));
                     for (int i = 0; i < 20 && !received.ToString().Contains("END MESSAGE"); i++)

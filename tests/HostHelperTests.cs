@@ -45,10 +45,7 @@ namespace ZalroLor.Core.Tests
             using (Site site = new Site())
             {
                 site.Install("admin", "secret");
-                site.Stop();
-                site.SetSetting("EmailConfiguration.Port", "2525");
-                site.SetSetting("Test.Decimal", "1.5");
-                site.Start();
+                site.SetSettings("EmailConfiguration.Port", "2525", "Test.Decimal", "1.5");
                 Assert.Equal("en", site.Call("GetStringValue&name=Language.Site"));
                 Assert.Equal("2525", site.Call("GetIntegerValue&name=EmailConfiguration.Port"));
                 Assert.Equal("True", site.Call("GetBooleanValue&name=ViewState.Compress"));
@@ -64,10 +61,8 @@ namespace ZalroLor.Core.Tests
             using (Site site = new Site())
             {
                 site.Install("admin", "secret");
-                site.Stop();
                 File.WriteAllText(Path.Combine(site.Root, "App_Data/Language/tr.xml"), "<language><word><key>LoginFailed</key><value>Hatalı giriş.</value></word></language>");
-                site.SetSetting("Language.Admin", "tr");
-                site.Start();
+                site.SetSettings("Language.Admin", "tr");
                 Assert.Equal("The user name or the password is wrong.", site.Call("Get&key=LoginFailed"));
                 Assert.Equal("Hatalı giriş.", site.Call("Admin&key=LoginFailed"));
             }

@@ -53,14 +53,10 @@ namespace ZalroLor.Core.Tests
                 Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
                 Assert.Contains("Dalberio ViewState not found in current request", Site.Text(response));
 
-                site.Stop();
-                site.SetSetting("ViewState.MoveInSession", "True");
-                site.Start();
+                site.SetSettings("ViewState.MoveInSession", "True");
                 Assert.DoesNotContain("__DalberioViewState", AssertPostBackKeepsState(site));
 
-                site.Stop();
-                site.SetSetting("ViewState.Compress", "False");
-                site.Start();
+                site.SetSettings("ViewState.Compress", "False");
                 string page = AssertPostBackKeepsState(site);
                 Assert.DoesNotContain("__DalberioViewState", page);
                 Assert.Matches("name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"[^\"]+\"", page);

@@ -92,14 +92,22 @@ namespace ZalroLor.Core.Tests
             FileHelper.SetText(DataFile, SerializationHelper.XmlSerialize(data));
         }
 
-        public void SetSetting(string name, string value)
+        /// <summary>
+        /// Stops the site, sets each name to the value after it in the data file, and starts the site again.
+        /// </summary>
+        public void SetSettings(params string[] nameValues)
         {
+            Stop();
             BlogData data = Data();
-            Setting setting = data.Settings.Find(item => item.Name == name);
-            if (setting == null)
-                data.Settings.Add(setting = new Setting() { Name = name });
-            setting.Value = value;
+            for (int i = 0; i < nameValues.Length; i += 2)
+            {
+                Setting setting = data.Settings.Find(item => item.Name == nameValues[i]);
+                if (setting == null)
+                    data.Settings.Add(setting = new Setting() { Name = nameValues[i] });
+                setting.Value = nameValues[i + 1];
+            }
             Save(data);
+            Start();
         }
 
         public HttpResponseMessage Install(string userName, string password)
