@@ -78,7 +78,7 @@ namespace ZalroLor.Core.Tests
 
                 string before = File.ReadAllText(site.DataFile);
                 site.Restart();
-                Assert.Equal(before, File.ReadAllText(Path.Combine(Path.GetDirectoryName(site.DataFile), "BlogData_backup.xml")));
+                Assert.Equal(before, File.ReadAllText(site.BackupFile));
                 Assert.Contains("Kept across restarts", site.Text("/"));
             }
         }

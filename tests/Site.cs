@@ -23,7 +23,7 @@ namespace ZalroLor.Core.Tests
     {
         public static readonly string Repo = FindRepo(AppDomain.CurrentDomain.BaseDirectory);
         public readonly string Root = Path.Combine(Path.GetTempPath(), "zalrolor-" + Guid.NewGuid().ToString("N"));
-        public readonly CookieContainer Cookies = new CookieContainer();
+        private readonly CookieContainer cookies = new CookieContainer();
         public string Url;
         private readonly HttpClient client;
         private Process process;
@@ -32,13 +32,18 @@ namespace ZalroLor.Core.Tests
         {
             Copy(Path.Combine(Repo, "src"), Root);
             File.Copy(Path.Combine(Repo, "tests/Call.aspx"), Path.Combine(Root, "Call.aspx"));
-            client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = Cookies });
+            client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = cookies });
             Start();
         }
 
         public string DataFile
         {
             get { return Path.Combine(Root, "App_Data/BlogData/BlogData.xml"); }
+        }
+
+        public string BackupFile
+        {
+            get { return Path.Combine(Root, "App_Data/BlogData/BlogData_backup.xml"); }
         }
 
         public void Start()
@@ -71,10 +76,9 @@ namespace ZalroLor.Core.Tests
         /// </summary>
         public void Restart()
         {
-            string backup = Path.Combine(Root, "App_Data/BlogData/BlogData_backup.xml");
-            File.Delete(backup);
+            File.Delete(BackupFile);
             File.SetLastWriteTime(Path.Combine(Root, "Web.config"), DateTime.Now);
-            for (int i = 0; i < 60 && !File.Exists(backup); i++)
+            for (int i = 0; i < 60 && !File.Exists(BackupFile); i++)
                 Thread.Sleep(500);
             Thread.Sleep(500);
         }
@@ -122,7 +126,7 @@ namespace ZalroLor.Core.Tests
 
         public bool HasAuthCookie
         {
-            get { return Cookies.GetCookies(new Uri(Url))[".MONOAUTH"] != null; }
+            get { return cookies.GetCookies(new Uri(Url))[".MONOAUTH"] != null; }
         }
 
         public HttpResponseMessage Get(string path)
