@@ -53,8 +53,10 @@ namespace ZalroLor.Core
         {
             // سيتم استدعاء هذه الطريقة في نهاية العمر لهذا التطبيق
             Application.Lock();
-            // Persists the in-memory data once more when the application stops.
-            Save();
+            // Persists the in-memory data once more when the application stops; before installation
+            // there is nothing to persist.
+            if (Db != null)
+                Save();
             Application.UnLock();
         }
 

@@ -59,6 +59,8 @@
                 return "cleared";
             case "RequestGet":
                 return RequestHelper.Get<int>("number", -1);
+            case "RequestGetFrom":
+                return new HttpRequest("", "http://localhost/", "number=5").Get<int>("number");
             case "GetStringValue":
                 return SettingManager.GetStringValue(query["name"]);
             case "GetIntegerValue":

@@ -23,7 +23,7 @@ namespace ZalroLor.Core.Tests
 
             Assert.Equal("bold text", StringHelper.StripHtml("<b class=\"x\">bold</b> text"));
             Assert.Equal("\nFirst bold text\nend", StringHelper.ToSafeString("<p>First</p>\r\n\r\n<b>bold</b>&nbsp;&nbsp;text<br/>end", null));
-            Assert.Equal("bol", StringHelper.ToSafeString("<b>bold</b>", 6));
+            Assert.Equal("bold t", StringHelper.ToSafeString("<b class=\"x\">bold</b> text", 6));
 
             Assert.Equal("Cagri-soyle-Iyi-gunler-", StringHelper.ToSEFString("Çağrı şöyle: İyi günler!"));
 
@@ -60,6 +60,7 @@ namespace ZalroLor.Core.Tests
             string encrypted = EncryptionHelper.Encrypt("key-one", "secret");
             Assert.NotEqual("secret", encrypted);
             Assert.Equal("secret", EncryptionHelper.Decrypt("key-one", encrypted));
+            Assert.Equal("şifre", EncryptionHelper.Decrypt("key-one", EncryptionHelper.Encrypt("key-one", "şifre")));
             // Under Mono a wrong key sometimes passes the padding check and gives other bytes.
             string other;
             try

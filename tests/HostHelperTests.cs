@@ -34,6 +34,7 @@ namespace ZalroLor.Core.Tests
                 Assert.Equal("42", site.Call("RequestGet&number=42"));
                 Assert.Equal("-1", site.Call("RequestGet&number=abc"));
                 Assert.Equal("-1", site.Call("RequestGet"));
+                Assert.Equal("5", site.Call("RequestGetFrom&number=42"));
                 var form = new Dictionary<string, string> { { "number", "7" } };
                 Assert.Equal("7", Site.Text(site.Post("/Call.aspx?call=RequestGet", form)).Trim());
             }

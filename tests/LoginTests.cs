@@ -20,6 +20,9 @@ namespace ZalroLor.Core.Tests
 
                 response = site.Login("/Login.aspx?ReturnUrl=%2fDefault.aspx%3fpage%3d2", "admin", "secret");
                 Assert.Equal("/Default.aspx?page=2", response.Headers.Location.OriginalString);
+
+                response = site.Login("/Login.aspx?ReturnUrl=http%3a%2f%2fexample.com%2f", "admin", "secret");
+                Assert.Equal("/Default.aspx", response.Headers.Location.OriginalString);
             }
         }
 
@@ -63,12 +66,14 @@ namespace ZalroLor.Core.Tests
         }
 
         /// <summary>
-        /// The failed-login message is kept in the Label's view state; a postback without the button shows it again only from there.
+        /// The failed-login message is kept in the Label's view state; a postback without the button shows it again only from there,
+        /// also after another page of the same session was opened.
         /// </summary>
         private static string AssertPostBackKeepsState(Site site)
         {
             string page = Site.Text(site.Login("/Login.aspx", "admin", "wrong"));
             Assert.Contains(LoginFailed, page);
+            site.Get("/Default.aspx");
             Assert.Contains(LoginFailed, Site.Text(site.PostBack("/Login.aspx", page)));
             return page;
         }

@@ -55,8 +55,9 @@ namespace ZalroLor.Core.Helpers
                     return false;
                 }
 
+                // The entry may expire after the check, so a null value is reported as a miss.
                 value = (T)GetHttpContext().Cache[key];
-                return true;
+                return value != null;
 
             }
             catch

@@ -38,8 +38,7 @@ namespace ZalroLor.Core.Helpers
                 msInput.Position = 0;
 
                 CompressionMode mode = CompressionMode.Decompress;
-                GZipStream zip = new GZipStream(msInput, mode, true);
-
+                using (GZipStream zip = new GZipStream(msInput, mode, true))
                 using (MemoryStream msOutput = new MemoryStream())
                 {
                     byte[] buffer = new byte[1024]; // 1K

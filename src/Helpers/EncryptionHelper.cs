@@ -8,7 +8,7 @@ namespace ZalroLor.Core.Helpers
     {
         public static string Encrypt(string password, string toEncrypt)
         {
-            byte[] toEncryptArray = Encoding.ASCII.GetBytes(toEncrypt);
+            byte[] toEncryptArray = Encoding.UTF8.GetBytes(toEncrypt);
 
             CspParameters cspParams = new CspParameters { KeyContainerName = SaltedPassword(password) };
 
@@ -28,7 +28,7 @@ namespace ZalroLor.Core.Helpers
 
             RSACryptoServiceProvider rsaCryptoServiceProvider = new RSACryptoServiceProvider(cspParams);
             byte[] decryptedArray = rsaCryptoServiceProvider.Decrypt(Convert.FromBase64String(toDecrypt), false);
-            return Encoding.ASCII.GetString(decryptedArray);
+            return Encoding.UTF8.GetString(decryptedArray);
         }
     }
 }

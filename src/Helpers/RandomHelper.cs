@@ -89,9 +89,8 @@ namespace ZalroLor.Core.Helpers
         /// <returns></returns>
         public static char GenerateChar(bool lowerCase)
         {
-            // The upper bound passed is Length - 1 and is exclusive, so the last letter "z" is
-            // never chosen.
-            string result = alphabets.Substring(GenerateInt32(0, alphabets.Length - 1), 1);
+            // The upper bound is exclusive, so passing Length lets every letter be chosen.
+            string result = alphabets.Substring(GenerateInt32(0, alphabets.Length), 1);
 
             if (lowerCase == false)
                 result = result.ToUpper(System.Globalization.CultureInfo.InvariantCulture);

@@ -51,7 +51,7 @@ namespace ZalroLor.Core.Helpers
         /// <param name="request">Http Request</param>
         public static T Get<T>(this HttpRequest request, string key)
         {
-            return Get<T>(key, default(T));
+            return Get<T>(request, key, default(T));
         }
 
         /// <summary>

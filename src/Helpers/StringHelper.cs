@@ -54,14 +54,18 @@ namespace ZalroLor.Core.Helpers
         /// <param name="length">Uzunluk</param>
         public static string ToSafeString(string input, int? length)
         {
-            if (length != null)
-                input = Left(input, (int)length);
+            if (string.IsNullOrEmpty(input))
+                return string.Empty;
 
             input = Regex.Replace(input, @"\r\n", Environment.NewLine);
             input = Regex.Replace(input, @"[\s]{2,}", " ");
             input = Regex.Replace(input, @"(<[b|B][r|R]/*>)+|(<[p|P](.|\n)*?>)", "\n");
             input = Regex.Replace(input, @"(\s*&[n|N][b|B][s|S][p|P];\s*)+", " ");
             input = StripHtml(input);
+
+            // Etiketler temizlendikten sonra kesilir; böylece yarım kalan etiket kalmaz.
+            if (length != null)
+                input = Left(input, (int)length);
             return input;
         }
 

@@ -27,7 +27,9 @@ namespace ZalroLor.Core.BussinessLogic.Email
             // A null message is rejected before the shared client is used.
             if (mailMessage == null) throw new ArgumentException("mailMessage");
 
-            _smtpClient.Send(mailMessage);
+            // The shared client sends one message at a time, so concurrent sends wait their turn.
+            lock (_smtpClient)
+                _smtpClient.Send(mailMessage);
         }
     }
 }

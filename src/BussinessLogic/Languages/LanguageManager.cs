@@ -65,20 +65,21 @@ namespace ZalroLor.Core.BussinessLogic.Languages
         /// </summary>
         public static void Reload()
         {
-            _language = new Language();
+            Language language = new Language();
             // Before installation there is no blog data, so English texts load for both site and
             // admin.
             if (DalberioApp.Db == null)
             {
-                _language.Site = LoadLanguage("en");
-                _language.Admin = LoadLanguage("en");
+                language.Site = LoadLanguage("en");
+                language.Admin = LoadLanguage("en");
             }
             else
             {
-                _language.Site = LoadLanguage(SettingManager.GetStringValue("Language.Site"));
-                _language.Admin = LoadLanguage(SettingManager.GetStringValue("Language.Admin"));
+                language.Site = LoadLanguage(SettingManager.GetStringValue("Language.Site"));
+                language.Admin = LoadLanguage(SettingManager.GetStringValue("Language.Admin"));
             }
-            
+            // Replaced only when filled, so readers never see a half-loaded set.
+            _language = language;
         }
 
         /// <summary>

@@ -28,8 +28,10 @@ namespace ZalroLor.Core.BussinessLogic.Languages
             userCookie.Expires = DateTime.Now.AddMinutes(90);
             HttpContext.Current.Request.Cookies.Add(userCookie);
 
-            if (HttpContext.Current.Request.QueryString["ReturnUrl"] != null)
-                HttpContext.Current.Response.Redirect(HttpUtility.UrlDecode(HttpContext.Current.Request.QueryString["ReturnUrl"].ToString()));
+            // Yalnızca bu sitedeki bir yola dönülür; başka adresler varsayılan adrese gider.
+            string returnUrl = HttpUtility.UrlDecode(HttpContext.Current.Request.QueryString["ReturnUrl"]);
+            if (returnUrl != null && returnUrl.StartsWith("/") && !returnUrl.StartsWith("//") && !returnUrl.StartsWith("/\\"))
+                HttpContext.Current.Response.Redirect(returnUrl);
             else
                 HttpContext.Current.Response.Redirect(FormsAuthentication.DefaultUrl);
 

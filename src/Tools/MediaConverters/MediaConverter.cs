@@ -64,6 +64,7 @@ namespace ZalroLor.Core.Tools.MediaConverters
 
             // Blocks the calling request until ffmpeg finishes.
             pc.WaitForExit();
+            pc.Close();
         }
 
         /// <summary>
@@ -84,6 +85,7 @@ namespace ZalroLor.Core.Tools.MediaConverters
             pc.Start();
 
             pc.WaitForExit();
+            pc.Close();
         }
 
         /// <summary>
@@ -106,6 +108,7 @@ namespace ZalroLor.Core.Tools.MediaConverters
             pc.Start();
 
             pc.WaitForExit();
+            pc.Close();
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace ZalroLor.Core.Web.Controls
         private string GetViewStateSessionKey()
         {
             const string gsk = "SessionID:{0}_Page:{1}_DalberioViewState:{2}";
-            return string.Format(gsk, this.Session.SessionID, this.ClientID, ViewStateKey);
+            return string.Format(gsk, this.Session.SessionID, this.AppRelativeVirtualPath, ViewStateKey);
         }
 
         public BasePage()
