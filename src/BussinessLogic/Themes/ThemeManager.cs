@@ -49,13 +49,13 @@ namespace ZalroLor.Core.BussinessLogic.Themes
             try
             {
                 DirectoryInfo dirInfo = new DirectoryInfo(HttpContext.Current.Server.MapPath("~/Themes/"));
-                DirectoryInfo theme;
+                DirectoryInfo themeDir;
                 DirectoryInfo[] themeDirs = dirInfo.GetDirectories();
 
                 for (int i = 0; i < themeDirs.Length; i++)
                 {
-                    theme = themeDirs[i];
-                    string themeInfoPath = Path.Combine(theme.FullName, "info.xml");
+                    themeDir = themeDirs[i];
+                    string themeInfoPath = Path.Combine(themeDir.FullName, "info.xml");
                     // Folders without info.xml are skipped silently.
                     if (!File.Exists(themeInfoPath))
                         continue;
@@ -66,14 +66,14 @@ namespace ZalroLor.Core.BussinessLogic.Themes
                     // partial list is returned.
                     ds.ReadXml(themeInfoPath);
 
-                    Theme getInfo = new Theme();
+                    Theme theme = new Theme();
                     // Each field must exist as a column in the first row, or the catch turns the
                     // error into ThemeNotLoaded.
-                    getInfo.Author = ds.Tables[0].Rows[0]["author"].ToString();
-                    getInfo.Name = ds.Tables[0].Rows[0]["name"].ToString();
-                    getInfo.Version = ds.Tables[0].Rows[0]["version"].ToString();
-                    getInfo.WebSite = ds.Tables[0].Rows[0]["website"].ToString();
-                    themes.Add(getInfo);
+                    theme.Author = ds.Tables[0].Rows[0]["author"].ToString();
+                    theme.Name = ds.Tables[0].Rows[0]["name"].ToString();
+                    theme.Version = ds.Tables[0].Rows[0]["version"].ToString();
+                    theme.WebSite = ds.Tables[0].Rows[0]["website"].ToString();
+                    themes.Add(theme);
                 }
             }
             catch (Exception ex)
