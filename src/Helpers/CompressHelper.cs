@@ -15,10 +15,9 @@ namespace ZalroLor.Core.Helpers
         {
             using (MemoryStream msOutput = new MemoryStream())
             {
-                CompressionMode mode = CompressionMode.Compress;
                 // leaveOpen is true, and the gzip stream must be disposed before ToArray so the
                 // final block and footer are written.
-                using (GZipStream zip = new GZipStream(msOutput, mode, true))
+                using (GZipStream zip = new GZipStream(msOutput, CompressionMode.Compress, true))
                 {
                     zip.Write(data, 0, data.Length);
                 }
@@ -37,13 +36,11 @@ namespace ZalroLor.Core.Helpers
                 // Rewind so decompression reads from the first byte written.
                 msInput.Position = 0;
 
-                CompressionMode mode = CompressionMode.Decompress;
-                using (GZipStream zip = new GZipStream(msInput, mode, true))
+                using (GZipStream zip = new GZipStream(msInput, CompressionMode.Decompress, true))
                 using (MemoryStream msOutput = new MemoryStream())
                 {
                     byte[] buffer = new byte[1024]; // 1K
-                    int count = -1;
-                    count = zip.Read(buffer, 0, buffer.Length);
+                    int count = zip.Read(buffer, 0, buffer.Length);
                     // Reads in 1 KB chunks until Read returns 0, which marks the end of the data.
                     while (count > 0)
                     {

@@ -27,7 +27,6 @@ namespace ZalroLor.Core.Helpers
         /// </summary>
         static RandomHelper()
         {
-            random = null;
             random = RandomNumberGenerator.Create();
         }
         #endregion

@@ -29,10 +29,9 @@ namespace ZalroLor.Core.BussinessLogic.Settings
         /// </summary>
         public static int GetIntegerValue(string name)
         {
-            string val = SettingManager.GetStringValue(name);
             // Convert.ToInt32 throws FormatException on "" or non-numeric text, so a missing
             // setting fails here rather than returning zero.
-            return Convert.ToInt32(val);
+            return Convert.ToInt32(SettingManager.GetStringValue(name));
         }
 
         /// <summary>
@@ -40,9 +39,8 @@ namespace ZalroLor.Core.BussinessLogic.Settings
         /// </summary>
         public static bool GetBooleanValue(string name)
         {
-            string val = SettingManager.GetStringValue(name);
             // Only "True" or "False" in any case parse; an absent setting throws FormatException.
-            return Convert.ToBoolean(val);
+            return Convert.ToBoolean(SettingManager.GetStringValue(name));
         }
 
         /// <summary>
@@ -50,10 +48,9 @@ namespace ZalroLor.Core.BussinessLogic.Settings
         /// </summary>
         public static decimal GetDecimalValue(string name)
         {
-            string val = SettingManager.GetStringValue(name);
             // Parsing uses the current thread culture, so "1.5" and "1,5" read differently by
             // locale.
-            return Convert.ToDecimal(val);
+            return Convert.ToDecimal(SettingManager.GetStringValue(name));
         }
 
         #endregion

@@ -19,8 +19,7 @@ namespace ZalroLor.Core.Web.Controls
         // Session için kullanılacak ViewState Key bilgisi oluşturuluyor.
         private string GetViewStateSessionKey()
         {
-            const string gsk = "SessionID:{0}_Page:{1}_DalberioViewState:{2}";
-            return string.Format(gsk, this.Session.SessionID, this.AppRelativeVirtualPath, ViewStateKey);
+            return string.Format("SessionID:{0}_Page:{1}_DalberioViewState:{2}", this.Session.SessionID, this.AppRelativeVirtualPath, ViewStateKey);
         }
 
         public BasePage()

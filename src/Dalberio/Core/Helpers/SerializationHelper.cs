@@ -15,9 +15,7 @@ namespace Dalberio.Core.Helpers
         /// <returns></returns>
         public static string XmlSerialize(object obj)
         {
-            Type t = obj.GetType();
-
-            XmlSerializer serializer = new XmlSerializer(t);
+            XmlSerializer serializer = new XmlSerializer(obj.GetType());
             using (MemoryStream myMemoryStream = new MemoryStream())
             {
                 // Writes UTF-8, so the returned string may begin with the byte order mark decoded
@@ -40,8 +38,7 @@ namespace Dalberio.Core.Helpers
         {
             // Parses with DTDs prohibited and no resolver, so documents containing a DTD are
             // rejected rather than expanded.
-            Type t = typeof(T);
-            XmlSerializer serializer = new XmlSerializer(t);
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
 
             using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(strXml)))
             {
@@ -51,10 +48,8 @@ namespace Dalberio.Core.Helpers
 
                 using (XmlReader reader = XmlReader.Create(stream, settings))
                 {
-                    object FoundObj = serializer.Deserialize(reader);
-
                     // Throws InvalidCastException if the root element maps to a type other than T.
-                    return (T)FoundObj;
+                    return (T)serializer.Deserialize(reader);
                 }
             }
         }        
